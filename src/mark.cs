@@ -8,7 +8,7 @@ public class mark : MonoBehaviour {
 	/// Coin counts per stage, indexed by Global.sence_no, with index 0 unused. No entry may exceed
 	/// the 20 slots in marks.
 	/// </summary>
-	private static int[] num = new int[]{0,10,10,10,20,20,20,12,14};
+	public static int[] num = new int[]{0,10,10,10,20,20,20,12,14};
 	
 	public static GameObject live;
 	
