@@ -154,6 +154,10 @@ public class Global
 	static public void addNewSkate(int no) {
 		if (!hasSkate(no)) {
 			skate_gotten+=1 << (no  & 31);
+			// The cached count moves only on an already-filled cache; an empty one counts the new
+			// board when getSkateCount fills it below.
+			if (skate_count != 0)
+				skate_count++;
 			PlayerPrefs.SetInt("skate_gotten",skate_gotten);
 			PlayerPrefs.Save();
 			
@@ -204,10 +208,6 @@ public class Global
 				addTitile(15);
 			}
 		}
-		// The cached count moves only on an already-filled cache. It is incremented even when the
-		// board was already owned.
-		if (skate_count != 0)
-			skate_count++;
 	}
 	
 	static public bool hasSkate(int no) {
