@@ -65,13 +65,11 @@ internal static class Play
 	private static StringWriter errors;
 
 	/// <summary>Runs the start's commands, as typed; no script may fail on the way.</summary>
-	public static string Do(params string[] lines)
+	public static void Do(params string[] lines)
 	{
-		StringWriter output = new StringWriter();
 		foreach (string line in lines)
-			Commands.Run(line, output);
+			Commands.Run(line, TextWriter.Null);
 		Assert.Equal("", errors.ToString());
-		return output.ToString();
 	}
 
 	/// <summary>A started game in park level N, with a board (a saved course key turns course mode off).</summary>
