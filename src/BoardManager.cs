@@ -108,6 +108,10 @@ public class BoardManager : MonoBehaviour {
 		else if (UIGlobal.skate_no == 12) {
 			skate = (GameObject)Instantiate(special_skate1, positon, angle);
 			skate.name = "skateboard";
+			qianlun1 = GameObject.Find("qianlun1").transform;
+			qianlun2 = GameObject.Find("qianlun2").transform;
+			houlun1 = GameObject.Find("houlun1").transform;
+			houlun2 = GameObject.Find("houlun2").transform;
 			skate.renderer.material.mainTexture = (Texture)Resources.Load("skate" + UIGlobal.skate_no);
 			boardtype = SPECIAL_SKATE;
 		}
@@ -175,16 +179,16 @@ public class BoardManager : MonoBehaviour {
 	void Update () {
 		if (CourseGlobal.course)
 			return;
-		// While the wheel flag is set, wheel spin follows the board's speed, signed by whether it
+		// While either wheel flag is set, wheel spin follows the board's speed, signed by whether it
 		// moves along or against its facing, so rolling backward spins the wheels backward.
-		if (collision_check.w1 || collision_check.w1) {
+		if (collision_check.w1 || collision_check.w2) {
 			if (Vector3.Dot (skate_rigidbody.velocity,skate_transform.forward) > 0)
 				lun_v = skate_rigidbody.velocity.magnitude * 1000;
 			else
 				lun_v = -skate_rigidbody.velocity.magnitude * 1000;
 		}
 		else {
-			// Without that flag the spin decays by 1% per frame, for example 1000 becomes about
+			// Without either flag the spin decays by 1% per frame, for example 1000 becomes about
 			// 366 after 100 frames.
 			lun_v *= 0.99f;
 		}
