@@ -116,7 +116,7 @@ public class mission_name {
 			,"Do any combo tricks to get 450 pts"
 			,"Do a nollie fs 360 pop shove-it"
 	};
-	public static int[] line6 = {1,1,1,5,6,5,1,1,5,1,1,1,1,10,10,5,1,5,1,1};
+	public static int[] line6 = {1,1,1,5,6,5,1,1,5,1,1,1,1,20,10,5,1,5,1,1};
 	public static string[] level6 = {"Climb to the top of the ladder in 5s"
 			,"Do a grind for 7s"
 			,"Do 2 kickflips while jumping"
