@@ -64,11 +64,17 @@ public class RuleTests
 		for (int board = 0; board <= 6; board++)
 			Play.Do("board " + board);
 		Assert.True(Global.hasTitile(12) && !Global.hasTitile(13));
+		for (int board = 7; board <= 16; board++)
+			Play.Do("board " + board);
+		Assert.False(Global.hasTitile(0));
+		Play.Do("board 17");
+		Assert.True(Global.hasTitile(0));
 	}
 
 	[Theory]
 	[InlineData(0, BoardManager.INDOOR_SKATE, true)]
 	[InlineData(7, BoardManager.TIDDLER_SKATE, false)]
+	[InlineData(12, BoardManager.SPECIAL_SKATE, true)]
 	[InlineData(13, BoardManager.SPECIAL_SKATE, true)]
 	[InlineData(14, BoardManager.SPECIAL_SKATE, false)]
 	[InlineData(16, BoardManager.MONTAIN_SKATE, true)]
