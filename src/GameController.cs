@@ -246,10 +246,12 @@ public class GameController : MonoBehaviour
 		}
 		Global.done = Global.days;
 		
-		// A new day stores its reward index and opens the daily dialog. On the same day the stored
-		// index is restored and luckyday is set.
+		// A new day stores its reward index, the server's day and the streak, and opens the daily
+		// dialog. On the same day the stored index is restored and luckyday is set.
 		if (Global.done != 0) {
 			PlayerPrefs.SetInt("done",Global.done);
+			PlayerPrefs.SetInt("day",int.Parse(servertime));
+			PlayerPrefs.SetInt("days",Global.days);
 			PlayerPrefs.Save();
 			DTGlobal.Open_dt();
 		} else {

@@ -62,6 +62,13 @@ public class JobTests
 		Assert.Equal((4, 4, 4), (Global.days, Global.done, PlayerPrefs.GetInt("done")));
 		Assert.All(DTGlobal.dt_phases, phase => Assert.Equal(2, phase));
 		Assert.Equal(101, BillingManager.day);
+
+		// A new user's first day is saved, so the next run on the next day goes on to 2.
+		Play.Fresh();
+		Play.Do("start", "servertime 200");
+		Play.Fresh(File.ReadAllLines(Play.prefs));
+		Play.Do("start", "servertime 201");
+		Assert.Equal(2, Global.days);
 	}
 
 	[Fact]
