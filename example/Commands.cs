@@ -34,6 +34,7 @@ public static class Commands
 			case "wheel": GameObject.Find("wheel" + a[1]).SendMessage(a[2] == "enter" ? "OnCollisionEnter" : "OnCollisionExit", new Collision(GameObject.Find(a[3]))); break;
 			case "trigger": GameObject.Find(a[2]).SendMessage("OnTrigger" + char.ToUpper(a[1][0]) + a[1].Substring(1), BoardManager.skate.collider); break;
 			case "status": Status(output); break;
+			case "missions": Missions(int.Parse(a[1]) - 1, output); break;
 			default: output.WriteLine("unknown command: " + a[0]); break;
 		}
 	}
@@ -62,6 +63,13 @@ public static class Commands
 		GameObject.Find("wheel2").rigidbody.velocity = velocity;
 	}
 
+	/// <summary>missions N: stage N's missions, each with its target count, as they stand after start.</summary>
+	private static void Missions(int stage, TextWriter o)
+	{
+		for (int i = 0; i < mission_name.level[stage].Length; i++)
+			o.WriteLine(mission_name.line[stage][i] + ": " + mission_name.level[stage][i]);
+	}
+
 	private static void Status(TextWriter o)
 	{
 		AndroidJavaObject activity = GameController.currentActivity;
@@ -73,6 +81,8 @@ public static class Commands
 		o.WriteLine("chosen: park " + UIGlobal.park_no + ", board " + UIGlobal.skate_no + ", course " + CourseGlobal.course);
 		if (GameObject.Find("skateboard") != null)
 			o.WriteLine("board: type " + BoardManager.boardtype + ", at " + BoardManager.skate.transform.position + ", velocity " + BoardManager.skate.rigidbody.velocity + ", facing " + BoardManager.skate.transform.forward + ", texture " + BoardManager.skate.renderer.material.mainTexture.name);
+		if (GameObject.Find("skateboard") != null)
+			o.WriteLine("spin: wheel facing " + BoardManager.qianlun1.forward + ", coin facing " + (mark.live == null ? "-" : mark.live.transform.forward + "") + ", shine up " + GameObject.Find("shine").transform.up);
 		o.WriteLine("camera: follow_behind " + myCamera.follow_behind + ", rewinding " + playback.playbacking);
 		o.WriteLine("wheels: w1 " + collision_check.w1 + ", w2 " + collision_check.w2 + ", air " + collision_check.air + ", wood " + material_check_wheel1.wood + "/" + material_check_wheel2.wood + ", grass " + material_check_wheel1.grass);
 		o.WriteLine("sound: " + (AudioSource.lastPlayed == null ? "-" : AudioSource.lastPlayed.name));

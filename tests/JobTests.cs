@@ -21,6 +21,7 @@ public class JobTests
 		Assert.Equal((2, 1, 2, 2), (UIGlobal.park_no, UIGlobal.skate_no, UIGlobal.last_skate_no, UIGlobal.lastlast_skate_no));
 		Assert.Equal((30, 1), (Global.gold, UIGlobal.page));
 		Assert.Contains("flurryLogEvent(openGame)", Play.activity.calls);
+		Assert.Equal("Get 200 pts by jumping\nonce and then landing on\nthe grass", mission_name.level[0][13]);
 
 		// What the run saves is read back by the next run from the same file.
 		Play.Do("gold add 5");

@@ -265,6 +265,7 @@ namespace UnityEngine
 		}
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
+		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		/// <summary>Turns by Euler angles in degrees about the local axes.</summary>
 		public void Rotate(Vector3 eulerAngles)
