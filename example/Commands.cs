@@ -80,9 +80,10 @@ public static class Commands
 		o.WriteLine("streak: " + Global.days + ", done " + Global.done + ", lucky " + Global.luckyday + ", timeleft " + Global.timeleft);
 		o.WriteLine("chosen: park " + UIGlobal.park_no + ", board " + UIGlobal.skate_no + ", course " + CourseGlobal.course);
 		if (GameObject.Find("skateboard") != null)
+		{
 			o.WriteLine("board: type " + BoardManager.boardtype + ", at " + BoardManager.skate.transform.position + ", velocity " + BoardManager.skate.rigidbody.velocity + ", facing " + BoardManager.skate.transform.forward + ", texture " + BoardManager.skate.renderer.material.mainTexture.name);
-		if (GameObject.Find("skateboard") != null)
 			o.WriteLine("spin: wheel facing " + BoardManager.qianlun1.forward + ", coin facing " + (mark.live == null ? "-" : mark.live.transform.forward + "") + ", shine up " + GameObject.Find("shine").transform.up);
+		}
 		o.WriteLine("camera: follow_behind " + myCamera.follow_behind + ", rewinding " + playback.playbacking);
 		o.WriteLine("wheels: w1 " + collision_check.w1 + ", w2 " + collision_check.w2 + ", air " + collision_check.air + ", wood " + material_check_wheel1.wood + "/" + material_check_wheel2.wood + ", grass " + material_check_wheel1.grass);
 		o.WriteLine("sound: " + (AudioSource.lastPlayed == null ? "-" : AudioSource.lastPlayed.name));
