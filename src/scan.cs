@@ -25,17 +25,17 @@ public class scan : MonoBehaviour {
 			Vector3 fwd = cam_transform.forward;
 			// The angle is measured on the ground plane only, so height differences do not change
 			// the pointer.
-			Vector2 enemy_vec2 = new Vector2(targetdir.x,targetdir.z);
+			Vector2 target_vec2 = new Vector2(targetdir.x,targetdir.z);
 			Vector2 front_vec2 = new Vector2(fwd.x,fwd.z);
 			// This is forward turned to the right, so a positive dot product means the coin is on
 			// the right and the angle runs 0–180 on that side.
 			Vector2 side_vec2 = new Vector2(fwd.z,-fwd.x);
 			
 			float angle_z = 0;
-			if(Vector2.Dot(enemy_vec2,side_vec2) > 0){
-				angle_z = Vector2.Angle(enemy_vec2,front_vec2);
+			if(Vector2.Dot(target_vec2,side_vec2) > 0){
+				angle_z = Vector2.Angle(target_vec2,front_vec2);
 			}else{
-				angle_z = 360f-Vector2.Angle(enemy_vec2,front_vec2);
+				angle_z = 360f-Vector2.Angle(target_vec2,front_vec2);
 			}
 			
 			float x = 0;
