@@ -51,20 +51,20 @@ public class scan : MonoBehaviour {
 	            // edge, above the second on the left edge, and between them along the bottom.
 	            if(angle_z<141.58f){
 					guiTexture.enabled = true;
-					x = (460f);
+					x = 460f;
 					y = 290f+230f/Mathf.Tan(angle_z*3.1415927f/180);
 					
 					
 					
 				}else if(angle_z>218.42f){
 					guiTexture.enabled = true;
-					x = (0);
+					x = 0;
 					y = 290-230f/Mathf.Tan(angle_z*3.1415927f/180);
 				
 				}else{
 					guiTexture.enabled = true;
-					x = (230-290*Mathf.Tan(angle_z*3.1415927f/180));
-					y = (0);
+					x = 230-290*Mathf.Tan(angle_z*3.1415927f/180);
+					y = 0;
 					
 				}
 				
