@@ -52,18 +52,18 @@ public class scan : MonoBehaviour {
 	            if(angle_z<141.58f){
 					guiTexture.enabled = true;
 					x = 460f;
-					y = 290f+230f/Mathf.Tan(angle_z*3.1415927f/180);
+					y = 290f+230f/Mathf.Tan(angle_z*Mathf.PI/180);
 					
 					
 					
 				}else if(angle_z>218.42f){
 					guiTexture.enabled = true;
 					x = 0;
-					y = 290-230f/Mathf.Tan(angle_z*3.1415927f/180);
+					y = 290-230f/Mathf.Tan(angle_z*Mathf.PI/180);
 				
 				}else{
 					guiTexture.enabled = true;
-					x = 230-290*Mathf.Tan(angle_z*3.1415927f/180);
+					x = 230-290*Mathf.Tan(angle_z*Mathf.PI/180);
 					y = 0;
 					
 				}
