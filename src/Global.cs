@@ -53,7 +53,7 @@ public class Global
 		if (mission_done >= 160) {
 			// From 160 missions on, every 40 missions add a level above 6. exp is the remainder
 			// times 2.5, so 200 missions give level 7 with exp 0. The level is capped at 99.
-			level = (mission_done - 160) / 40 + 6;
+			level = (mission_done - 160) / 40 + LEVEL_LEGEND;
 			if (level <= 99) {
 				exp = (int)((mission_done - 160) % 40 * 2.5f);	
 			} else {
@@ -61,30 +61,30 @@ public class Global
 				exp = 100;	
 			}
 		} else if (mission_done >= 125) {
-			level = 5;
+			level = LEVEL_SUPERSTAR;
 			expstr = mission_done.ToString() + '/' + 160;
 			// exp is a percentage through the current band. For example, 100 missions in the
 			// 85..125 band give (15/40)*100, which is 37.
 			exp = (int)((mission_done -  125) / 35f * 100);
 		} else if (mission_done >= 85) {
-			level = 4;
+			level = LEVEL_PROSKATER;
 			expstr = mission_done.ToString() + '/' + 125;
 			exp = (int)((mission_done - 85) / 40f * 100);
 		} else if (mission_done >= 54) {
-			level = 3;
+			level = LEVEL_SKATER;
 			expstr = mission_done.ToString() + '/' + 85;
 			exp = (int)((mission_done - 54) / 31f * 100);
 		} else if (mission_done >= 30) {
-			level = 2;
+			level = LEVEL_ROOKIE;
 			expstr = mission_done.ToString() + '/' + 54;
 			exp = (int)((mission_done - 30) / 24f * 100);
 		} else {
-			level = 1;
+			level = LEVEL_NONE;
 			expstr = mission_done.ToString() + '/' + 30;
 			exp = (int)(mission_done / 30f * 100);
 		}
 		// Reaching level 5 grants title 1, and this check runs on every call.
-		if (level >= 5) {
+		if (level >= LEVEL_SUPERSTAR) {
 			addTitile(1);
 		}
 	}
