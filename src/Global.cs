@@ -115,17 +115,17 @@ public class Global
 			PlayerPrefs.SetInt("park_gotten",park_gotten);
 			PlayerPrefs.Save();
 			
-			bool parkFC = false;
+			bool parkMissing = false;
 			// Owning parks 1..8 awards title 2. Each park from 2 to 8 also has its own title, 5 to
 			// 11.
 			for (int i = 1; i <= 8; i++) {
 				if (!hasPark(i)) {
-					parkFC = true;
+					parkMissing = true;
 					break;
 				}
 			}
 			
-			if (!parkFC)
+			if (!parkMissing)
 				addTitile(2);
 				
 			if (no == 2)
@@ -167,44 +167,44 @@ public class Global
 				addTitile(0);
 			
 			//Reward Titles Here
-			bool world1_cmplt = false;
+			bool skateMissing = false;
 			for (int i = 0; i <= 6; i++) {
 				if (!hasSkate(i)) {
-					world1_cmplt = true;
+					skateMissing = true;
 					break;
 				}
 			}
-			if (!world1_cmplt) {
+			if (!skateMissing) {
 				addTitile(12);
 			}
-			world1_cmplt = false;
+			skateMissing = false;
 			for (int i = 7; i <= 11; i++) {
 				if (!hasSkate(i)) {
-					world1_cmplt = true;
+					skateMissing = true;
 					break;
 				}
 			}
-			if (!world1_cmplt) {
+			if (!skateMissing) {
 				addTitile(13);
 			}
-			world1_cmplt = false;
+			skateMissing = false;
 			for (int i = 15; i <= 18; i++) {
 				if (!hasSkate(i)) {
-					world1_cmplt = true;
+					skateMissing = true;
 					break;
 				}
 			}
-			if (!world1_cmplt) {
+			if (!skateMissing) {
 				addTitile(14);
 			}
-			world1_cmplt = false;
+			skateMissing = false;
 			for (int i = 12; i <= 14; i++) {
 				if (!hasSkate(i)) {
-					world1_cmplt = true;
+					skateMissing = true;
 					break;
 				}
 			}
-			if (!world1_cmplt) {
+			if (!skateMissing) {
 				addTitile(15);
 			}
 		}
