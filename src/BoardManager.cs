@@ -57,7 +57,6 @@ public class BoardManager : MonoBehaviour {
 			qianlun2 = GameObject.Find ("qianlun2").transform;
 			houlun1 = GameObject.Find ("houlun1").transform;
 			houlun2 = GameObject.Find ("houlun2").transform;
-			Material m = qianlun1.renderer.material;
 			// The texture asset is named "skate" plus the board number, for example "skate7" for
 			// board 7.
 			t = (Texture)Resources.Load("skate" + UIGlobal.skate_no);
@@ -65,7 +64,7 @@ public class BoardManager : MonoBehaviour {
 			houlun2.renderer.material.mainTexture = t;
 			houlun1.renderer.material.mainTexture = t;
 			qianlun2.renderer.material.mainTexture = t;
-			m.mainTexture = t;
+			qianlun1.renderer.material.mainTexture = t;
 			boardtype = INDOOR_SKATE;
 		}
 		else if (UIGlobal.skate_no <= 8) {
@@ -75,13 +74,12 @@ public class BoardManager : MonoBehaviour {
 			qianlun2 = GameObject.Find ("qianlun2").transform;
 			houlun1 = GameObject.Find ("houlun1").transform;
 			houlun2 = GameObject.Find ("houlun2").transform;
-			Material m = qianlun1.renderer.material;
 			t = (Texture)Resources.Load("skate" + UIGlobal.skate_no);
 			skate.renderer.material.mainTexture = t;
 			houlun2.renderer.material.mainTexture = t;
 			houlun1.renderer.material.mainTexture = t;
 			qianlun2.renderer.material.mainTexture = t;
-			m.mainTexture = t;
+			qianlun1.renderer.material.mainTexture = t;
 			// This prefab is turned half a turn and the camera stops following from behind.
 			skate.transform.Rotate(Vector3.up * 180);
 			myCamera.follow_behind = false;
@@ -94,13 +92,12 @@ public class BoardManager : MonoBehaviour {
 			qianlun2 = GameObject.Find ("qianlun2").transform;
 			houlun1 = GameObject.Find ("houlun1").transform;
 			houlun2 = GameObject.Find ("houlun2").transform;
-			Material m = qianlun1.renderer.material;
 			t = (Texture)Resources.Load("skate" + UIGlobal.skate_no);
 			skate.renderer.material.mainTexture = t;
 			houlun2.renderer.material.mainTexture = t;
 			houlun1.renderer.material.mainTexture = t;
 			qianlun2.renderer.material.mainTexture = t;
-			m.mainTexture = t;
+			qianlun1.renderer.material.mainTexture = t;
 			skate.transform.Rotate(Vector3.up * 180);
 			myCamera.follow_behind = false;
 			boardtype = TIDDLER_SKATE;
@@ -122,13 +119,12 @@ public class BoardManager : MonoBehaviour {
 			qianlun2 = GameObject.Find("qianlun2").transform;
 			houlun1 = GameObject.Find("houlun1").transform;
 			houlun2 = GameObject.Find("houlun2").transform;
-			Material m = qianlun1.renderer.material;
 			t = (Texture)Resources.Load("skate" + UIGlobal.skate_no);
 			skate.renderer.material.mainTexture = t;
 			houlun2.renderer.material.mainTexture = t;
 			houlun1.renderer.material.mainTexture = t;
 			qianlun2.renderer.material.mainTexture = t;
-			m.mainTexture = t;
+			qianlun1.renderer.material.mainTexture = t;
 			boardtype = SPECIAL_SKATE;
 		}
 		else if (UIGlobal.skate_no == 14) {
@@ -138,13 +134,12 @@ public class BoardManager : MonoBehaviour {
 			qianlun2 = GameObject.Find("qianlun2").transform;
 			houlun1 = GameObject.Find("houlun1").transform;
 			houlun2 = GameObject.Find("houlun2").transform;
-			Material m = qianlun1.renderer.material;
 			t = (Texture)Resources.Load("skate" + UIGlobal.skate_no);
 			skate.renderer.material.mainTexture = t;
 			houlun2.renderer.material.mainTexture = t;
 			houlun1.renderer.material.mainTexture = t;
 			qianlun2.renderer.material.mainTexture = t;
-			m.mainTexture = t;
+			qianlun1.renderer.material.mainTexture = t;
 			skate.transform.Rotate(Vector3.up * 180);
 			myCamera.follow_behind = false;
 			boardtype = SPECIAL_SKATE;
@@ -156,13 +151,12 @@ public class BoardManager : MonoBehaviour {
 			qianlun2 = GameObject.Find ("qianlun2").transform;
 			houlun1 = GameObject.Find ("houlun1").transform;
 			houlun2 = GameObject.Find ("houlun2").transform;
-			Material m = qianlun1.renderer.material;
 			t = (Texture)Resources.Load("skate" + UIGlobal.skate_no);
 			skate.renderer.material.mainTexture = t;
 			houlun2.renderer.material.mainTexture = t;
 			houlun1.renderer.material.mainTexture = t;
 			qianlun2.renderer.material.mainTexture = t;
-			m.mainTexture = t;
+			qianlun1.renderer.material.mainTexture = t;
 			boardtype = MONTAIN_SKATE;
 		}
 	}
