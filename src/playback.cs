@@ -40,7 +40,7 @@ public class playback : MonoBehaviour {
 		if (Input.touchCount > 0) {
 			// A touch outside the button counts as normal play: it ends any rewind and keeps
 			// recording.
-			if (guiTexture.HitTest ((Vector3)Input.GetTouch (0).position)) {
+			if (guiTexture.HitTest (Input.GetTouch (0).position)) {
 				if (Input.GetTouch (0).phase == TouchPhase.Began) {
 					pause(false);
 				} 
