@@ -106,7 +106,7 @@ public class DontGoThroughThings : MonoBehaviour {
 				}else{
 					// The parent is shifted by the same correction, so the whole rig moves
 					// together and this child keeps its offset.
-					_transform.parent.transform.position += (hitInfo.point - (movementThisStep/movementMagnitude) * partialExtent) - _transform.position;
+					_transform.parent.position += (hitInfo.point - (movementThisStep/movementMagnitude) * partialExtent) - _transform.position;
 				}
 			}
 		}
